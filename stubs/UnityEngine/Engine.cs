@@ -96,7 +96,7 @@ namespace UnityEngine
 				Frame ();
 		}
 
-		public static void Quit () => QuitRequested = true;
+		internal static void Quit () => QuitRequested = true;
 
 		public static void Frame ()
 		{

@@ -50,7 +50,7 @@ namespace UnityEngine
 	{
 		internal readonly List<Component> components = new List<Component> ();
 		internal bool kept;
-		public bool activeSelf = true;
+		internal bool activeSelf = true;
 		public readonly Transform transform;
 
 		public GameObject (string name)
