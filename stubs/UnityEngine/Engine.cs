@@ -125,7 +125,6 @@ namespace UnityEngine
 			foreach (Object o in toDestroy.ToList ())
 				DestroyNow (o);
 			toDestroy.Clear ();
-			(touches, backDown) = (new Touch[0], false);
 		}
 
 		private static bool Running (Behaviour b) => !b.destroyed && b.enabled && b.gameObject.activeInHierarchy;
@@ -154,12 +153,10 @@ namespace UnityEngine
 					DestroyNow (child.gameObject);
 				foreach (Component c in go.components.ToList ())
 					DestroyNow (c);
-				go.destroyed = true;
 				go.transform.parent = null;
 				objects.Remove (go);
 			} else if (o is Component c) {
 				Send (c, "OnDestroy");
-				c.destroyed = true;
 				c.gameObject.components.Remove (c);
 			}
 			o.destroyed = true;
