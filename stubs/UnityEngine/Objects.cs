@@ -175,7 +175,7 @@ namespace UnityEngine
 				return null;
 			Color[] colors = GetComponent<MeshFilter> ()?.mesh.colors;
 			return "renderer " + gameObject.name + " [" + string.Join (", ", sharedMaterials.Select (m => m?.name)) + "]"
-				+ (colors == null || colors.Length == 0 ? "" : " vertex colour " + colors [0]);
+				+ (colors == null || colors.Length == 0 ? "" : " vertex colours " + string.Join (", ", colors.Select (c => c.ToString ()).Distinct ()));
 		}
 	}
 
