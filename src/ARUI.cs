@@ -63,6 +63,7 @@ public class ARUI : MonoBehaviour {
     blinkEnabled = false;
     // Stopping by name works only because blinkLed is started with the same string.
     StopCoroutine("blinkLed");
+    glowScript.settings.innerStrength = 0f;
   }
 
   void animScript_blink () {

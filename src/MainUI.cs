@@ -34,8 +34,8 @@ public class MainUI : MonoBehaviour {
 	public RingTypes ringTypes;
 	
 	/// <summary>
-	/// Index into ringTypes.types for the variant shown. It starts at 0 on every launch, and
-	/// nextRing and prevRing step it from there.
+	/// Index into ringTypes.types for the variant shown. It starts at 0, a restored variant sets
+	/// it, and nextRing and prevRing step it from there.
 	/// </summary>
 	private int actualRing;
 	private string modellName;
@@ -880,6 +880,7 @@ public class MainUI : MonoBehaviour {
 		led1.renderer.material = ringTypes.types.Where (item => item.name == PlayerPrefs.GetString ("ring")).First ().ledMat;
 		led2.renderer.material = ringTypes.types.Where (item => item.name == PlayerPrefs.GetString ("ring")).First ().ledMat;
 		modellName = ringTypes.types.Where (item => item.name == PlayerPrefs.GetString ("ring")).First ().name;
+		actualRing = System.Array.FindIndex (ringTypes.types, item => item.name == PlayerPrefs.GetString ("ring"));
 		logo.updateNormalImage (ringTypes.types.Where (item => item.name == PlayerPrefs.GetString ("ring")).First ().logo.name);
 		typeLabel.setText (ringTypes.types.Where (item => item.name == PlayerPrefs.GetString ("ring")).First ().name);
 		showAR.updateNormalImage (ringTypes.types.Where (item => item.name == PlayerPrefs.GetString ("ring")).First().arImage.name);

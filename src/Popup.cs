@@ -83,7 +83,7 @@ public class Popup : UIElement
 
 		// The default tint is fully transparent until setScreentTint is called.
 		tintStyle.normal.background = TextureHelper.MakeTex (1, 1, new Color (1f, 1f, 1f, 0f));
-		// Screen size is captured once, so the tint stops covering the screen after a resolution
+		// Draw takes the screen size again, so the tint still covers the screen after a resolution
 		// or orientation change.
 		tintPosition = new Rect (0, 0, Screen.width, Screen.height);
 	}
@@ -204,6 +204,7 @@ public class Popup : UIElement
 	{
 		// The panel area is nested inside the tint area, whose origin is the screen origin, so the
 		// panel rect still reads as screen coordinates.
+		tintPosition = new Rect (0, 0, Screen.width, Screen.height);
 		GUILayout.BeginArea (tintPosition, tintStyle);
 		GUILayout.BeginArea (position, style);
 		GUILayout.EndArea ();

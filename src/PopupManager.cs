@@ -12,6 +12,7 @@ public class PopupManager : TouchController {
 	private List<UIElement> TouchedUIElements;
 
 	private bool enabled;
+	private bool dismissing;
 
 	public static PopupManager getInstance() {
 		return instance;
@@ -86,7 +87,11 @@ public class PopupManager : TouchController {
 	}
 
 	public void dismiss() {
-		StartCoroutine(dismissPopup());
+		// A popup that is hidden or already being dismissed is not dismissed again.
+		if (enabled && !dismissing) {
+			dismissing = true;
+			StartCoroutine(dismissPopup());
+		}
 	}
 
 	IEnumerator dismissPopup() {
@@ -96,6 +101,7 @@ public class PopupManager : TouchController {
 			yield return new WaitForEndOfFrame();
 		}
 		enabled = false;
+		dismissing = false;
 		UIManager.getInstance().EnabledTouchControl();
 		if (onCloseListener != null) {
 			// With a close listener the popup object is reused, so its elements are cleared here;

@@ -55,7 +55,7 @@ public abstract class TouchController : MonoBehaviour
 			TouchMoved ();
 		}
 
-		if (touchPhase == TouchPhase.Ended && clicked) {
+		if ((touchPhase == TouchPhase.Ended || touchPhase == TouchPhase.Canceled) && clicked) {
 			TouchEnded ();
 			clicked = false;
 		}

@@ -113,10 +113,10 @@ public class UIManager : TouchController {
 			foreach (UIElement element in TouchedUIElements) {
 				element.onRelease();
 			}
-			// Touched elements are cleared only while touch is enabled, so a touch begun before a
-			// popup opened keeps its elements until a later release.
-			TouchedUIElements.Clear();
 		}
+		// Touched elements are cleared on every release, so a touch that opened a popup leaves
+		// none behind for later releases.
+		TouchedUIElements.Clear();
 	}
 
 	override public void BackPressed() {

@@ -85,7 +85,10 @@ public class RuleTests : AppTest
 		int closed = 0;
 		popups.onCloseListener += () => closed++;
 		popups.show ();
-		popups.dismiss ();
+		Engine.Back ();
+		Engine.Back ();
+		Engine.Frames (11);
+		popups.BackPressed ();
 		Engine.Frames (11);
 		Assert.Equal (1, closed);
 		Assert.True (PopupManager.getInstance () != null);
