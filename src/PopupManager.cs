@@ -11,7 +11,7 @@ public class PopupManager : TouchController {
 	private List<UIElement> UIElements;
 	private List<UIElement> TouchedUIElements;
 
-	private bool enabled;
+	private bool shown;
 	private bool dismissing;
 
 	public static PopupManager getInstance() {
@@ -25,7 +25,7 @@ public class PopupManager : TouchController {
 	}
 
 	public void Draw() {
-		if (enabled) {
+		if (shown) {
 			foreach (UIElement element in UIElements)
 			element.Draw ();
 		}
@@ -81,14 +81,14 @@ public class PopupManager : TouchController {
 	}
 	
 	public void show() {
-		enabled = true;
+		shown = true;
 		// Main interface touches stay off until the dismiss coroutine finishes.
 		UIManager.getInstance().DisableTouchControl();
 	}
 
 	public void dismiss() {
 		// A popup that is hidden or already being dismissed is not dismissed again.
-		if (enabled && !dismissing) {
+		if (shown && !dismissing) {
 			dismissing = true;
 			StartCoroutine(dismissPopup());
 		}
@@ -100,7 +100,7 @@ public class PopupManager : TouchController {
 		for (int i = 0; i < 10; i++) {
 			yield return new WaitForEndOfFrame();
 		}
-		enabled = false;
+		shown = false;
 		dismissing = false;
 		UIManager.getInstance().EnabledTouchControl();
 		if (onCloseListener != null) {
