@@ -499,7 +499,7 @@ public class MainUI : MonoBehaviour {
 		// An invisible tap area covers the e-mail line. It uses the label's measured size, so it
 		// must be created after text4 is fully styled and placed.
 		layoutEmail.position = new Rect (text4.Left, text4.Top, text4.MeasureSize ().x, text4.MeasureSize ().y);
-		layoutEmail.onClickListener += new EventHandler (text3_onClickListener);
+		layoutEmail.onClickListener += new EventHandler (layoutEmail_onClickListener);
 		PopupManager.getInstance().AddElement (layoutEmail);
 		
 		Label text5 = new Label ();
@@ -521,7 +521,7 @@ public class MainUI : MonoBehaviour {
 		Layout layoutLink = new Layout ();
 		// An invisible tap area likewise covers the website line and opens the site.
 		layoutLink.position = new Rect (text5.Left, text5.Top, text5.MeasureSize ().x, text5.MeasureSize ().y);
-		layoutLink.onClickListener += new EventHandler (text4_onClickListener);
+		layoutLink.onClickListener += new EventHandler (layoutLink_onClickListener);
 		PopupManager.getInstance().AddElement (layoutLink);
 		
 		Button CloseButton = new Button ();
@@ -542,11 +542,11 @@ public class MainUI : MonoBehaviour {
 		PopupManager.getInstance().show();
 	}
 	
-	private void text4_onClickListener () {
+	private void layoutLink_onClickListener () {
 		Application.OpenURL ("http://ringdevice.example");
 	}
 	
-	private void text3_onClickListener () {
+	private void layoutEmail_onClickListener () {
 		Application.OpenURL ("mailto:info@ringdevice.example");
 	}
 	
