@@ -231,7 +231,7 @@ public class Button : UIElement
 	/// </summary>
 	public void setWidthAuto ()
 	{
-		width = height / (float)normalImage.height * (float)normalImage.width;
+		width = height / normalImage.height * normalImage.width;
 	}
 
 	public void setParent (Layout _parent)

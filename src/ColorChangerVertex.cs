@@ -18,8 +18,7 @@ public class ColorChangerVertex : MonoBehaviour {
 			float r = Mathf.Abs(Mathf.Sin(Time.timeSinceLevelLoad+c));
 			float g = Mathf.Abs(Mathf.Sin(Time.timeSinceLevelLoad*0.45f+c));
 			float b = Mathf.Abs(Mathf.Sin(Time.timeSinceLevelLoad*1.2f+c));
-			Color color = new Color(r, g, b);
-			meshColors[i] = color;
+			meshColors[i] = new Color(r, g, b);
 		}
 		mesh.colors = meshColors;
 	}

@@ -526,7 +526,7 @@ public class MainUI : MonoBehaviour {
 		
 		Button CloseButton = new Button ();
 		CloseButton.setNormalImage ("popup_button_close");
-		CloseButton.setParent ((UIElement)popup);
+		CloseButton.setParent (popup);
 		CloseButton.centerHorizontal ();
 		CloseButton.bottomAligned ();
 		CloseButton.setBottomMarginPercent (3);
@@ -644,7 +644,7 @@ public class MainUI : MonoBehaviour {
 		PopupManager.getInstance ().AddElement (questionLabel3);
 		Button yesButton = new Button ();
 		yesButton.setNormalImage ("popup_button_0000_yes");
-		yesButton.setParent ((UIElement) popup);
+		yesButton.setParent (popup);
 		yesButton.centerHorizontal ();
 		yesButton.bottomAligned ();
 		yesButton.setBottomMarginPercent (2);
@@ -663,7 +663,7 @@ public class MainUI : MonoBehaviour {
 		
 		Button noButton = new Button ();
 		noButton.setNormalImage ("popup_button_0001_notnow");
-		noButton.setParent ((UIElement) popup);
+		noButton.setParent (popup);
 		noButton.centerHorizontal ();
 		noButton.bottomAligned ();
 		noButton.setBottomMarginPercent (2);
@@ -796,7 +796,7 @@ public class MainUI : MonoBehaviour {
 		
 		Button CloseButton = new Button ();
 		CloseButton.setNormalImage ("popup_button_close");
-		CloseButton.setParent ((UIElement)popup);
+		CloseButton.setParent (popup);
 		CloseButton.centerHorizontal ();
 		CloseButton.bottomAligned ();
 		CloseButton.setBottomMarginPercent (3);

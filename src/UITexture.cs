@@ -203,7 +203,7 @@ public class UITexture : UIElement
 	
 	public void setWidthAuto ()
 	{
-		width = height / (float)normalImage.height * (float)normalImage.width;
+		width = height / normalImage.height * normalImage.width;
 	}
 	
 	public void setParent (Layout _parent)
